@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class InitPlayerPlacement : MonoBehaviour
+{    
+    public GameObject[] playerPrefabs;
+    void Awake()
+    {
+        GameObject player = Instantiate(playerPrefabs[Global.playerPrefabId], Vector3.zero, Quaternion.AngleAxis(180, Vector3.up));
+    }    
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class Persistent : MonoBehaviour
+{
+    public Persistent()
+    {
+
+    }
+    void Awake()
+    {
+        DontDestroyOnLoad(this.gameObject);        
+    }
+
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Pool : MonoBehaviour
+{
+    public Pool()
+    {}
+    void Start()
+    {}
+    void Update()
+    {
+        
+    }
+}
