@@ -26,6 +26,12 @@ public class Global : MonoBehaviour {
 
 	public static int selectedVehicle;
 
+	public const byte IS_PAUSED = Constants.STATE_PAUSED;
+	public const byte IS_PLAYING = Constants.STATE_RUNNING;
+	public const byte IS_GAMEOVER = Constants.STATE_GAMEOVER;
+
+	public const int TO_THE_LEFT = Constants.SIDE_LEFT;
+	public const int TO_THE_RIGHT = Constants.SIDE_RIGHT;
 
 	static Global() {
 		lightingMode = Constants.LIGHTING_DAY;
