@@ -12,7 +12,7 @@ namespace UnityEngine
     public class Object
     {
         internal static int nextId;
-        internal int id = ++nextId;
+        internal int instanceId = ++nextId;
         internal bool destroyed;
 
         public virtual string name { get; set; }
@@ -23,7 +23,7 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) => ReferenceEquals(a, b) || (Gone(a) && Gone(b));
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object o) => o is Object other ? this == other : o == null && destroyed;
-        public override int GetHashCode() => id;
+        public override int GetHashCode() => instanceId;
 
         public static T Instantiate<T>(T original) where T : Object => (T)(Object)Engine.Clone((GameObject)(Object)original);
 
@@ -43,7 +43,7 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type)
         {
-            Component[] found = Engine.Live().SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
+            Component[] found = Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
             Object[] result = (Object[])Array.CreateInstance(type, found.Length);
             Array.Copy(found, result, found.Length);
             return result;
@@ -92,6 +92,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 

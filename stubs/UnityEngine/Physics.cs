@@ -114,7 +114,7 @@ namespace UnityEngine
         static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
         static HashSet<(int, int)> touching = new HashSet<(int, int)>();
 
-        static (int, int) Key(Collider a, Collider b) => a.id < b.id ? (a.id, b.id) : (b.id, a.id);
+        static (int, int) Key(Collider a, Collider b) => a.instanceId < b.instanceId ? (a.instanceId, b.instanceId) : (b.instanceId, a.instanceId);
 
         public static void IgnoreCollision(Collider a, Collider b) => ignored.Add(Key(a, b));
 

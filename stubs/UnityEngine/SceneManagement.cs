@@ -33,13 +33,14 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => active;
 
-        // Everything not kept by DontDestroyOnLoad goes, then the scene's builder runs.
+        // Everything not kept by DontDestroyOnLoad goes, then the scene's settings and builder come in.
         internal static void LoadPending()
         {
             if (pending < 0) return;
             active = scenes[pending];
             pending = -1;
             Engine.Unload();
+            RenderSettings.Reset();
             Engine.Build(builders[active.buildIndex]);
         }
     }
