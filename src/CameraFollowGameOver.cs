@@ -9,7 +9,8 @@ public class CameraFollowGameOver : MonoBehaviour
     private Vector3 offset;
     private float smoothness = 2f;
 
-    void Start()
+    // Taken when it is added, before a crash's shake moves the camera.
+    void Awake()
     {
         offset = transform.position - Global.player.transform.position;
     }

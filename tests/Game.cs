@@ -53,14 +53,14 @@ static class Game
     public static GameObject Race(bool traffic = false, int car = 0, byte lighting = 0)
     {
         Load("GameScene", car: car, lighting: lighting);
-        if (!traffic) UnityEngine.Object.Destroy(UnityEngine.Object.FindObjectsOfType<SpawnerVehicles>()[0]);
+        if (!traffic) UnityEngine.Object.FindObjectsOfType<SpawnerVehicles>()[0].CancelInvoke();
         Run("wait 0.05");
         return Global.player;
     }
 
-    /// <summary>A copy of one of the scene's traffic prefabs, placed as the spawner places them.</summary>
-    public static GameObject Spawn(Func<SpawnerVehicles, GameObject> prefab, Vector3 position) =>
-        UnityEngine.Object.Instantiate(prefab(UnityEngine.Object.FindObjectsOfType<SpawnerVehicles>()[0]), position, Quaternion.AngleAxis(180, Vector3.up));
+    /// <summary>A copy of one of the spawner's prefabs, placed as the spawner would.</summary>
+    public static GameObject Spawn(Func<SpawnerVehicles, GameObject> prefab, Vector3 position, Quaternion rotation) =>
+        UnityEngine.Object.Instantiate(prefab(UnityEngine.Object.FindObjectsOfType<SpawnerVehicles>()[0]), position, rotation);
 
     public static string Saved() => File.ReadAllText(PlayerPrefs.path);
 
