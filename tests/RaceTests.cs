@@ -146,12 +146,12 @@ public class RaceTests
             shaken = Math.Max(shaken, Math.Abs(Camera.main.transform.position.x));
         }
         Assert.True(shaken > 0.01f);
+        Assert.True(car.GetComponent<Rigidbody>().velocity.y > 10);
 
         string screen = Game.Run("wait 3");
         Assert.Equal(1, Time.timeScale);
         Assert.Null(Object.FindObjectsOfType<CinematicPause>().FirstOrDefault());
         Assert.True(Math.Abs(Camera.main.transform.position.x) < 0.01f);
-        Assert.True(car.transform.position.y > 1);
         Assert.Null(Camera.main.GetComponent<CameraFollow>());
         Vector3 gap = car.transform.position - Camera.main.transform.position;
         Assert.InRange(gap.magnitude, 5, 30);
