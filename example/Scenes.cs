@@ -165,11 +165,13 @@ public static class Scenes
         UIGameOver over = panel.AddComponent<UIGameOver>();
         Text finalScore = Label("FinalScore", "", panel.transform), finalHighscore = Label("FinalHighscore", "", panel.transform);
         Set(Set(over, "scoreText", finalScore), "highscoreText", finalHighscore);
-        Set(Set(over, "coinsText", Label("TotalCoins", "", panel.transform)), "goReason", Label("Reason", "", panel.transform));
-        Set(over, "imageHighscore", Obj("HighscoreBadge", panel.transform, typeof(Image)));
+        // What only the game-over layout shows hangs under its title.
+        Transform title = Label("GameOver", "GAME OVER", panel.transform).transform;
+        Set(Set(over, "coinsText", Label("TotalCoins", "", title)), "goReason", Label("Reason", "", title));
+        Set(over, "imageHighscore", Obj("HighscoreBadge", title, typeof(Image)));
         GameObject.Find("HighscoreBadge").tag = "Popup";
         UIGameplay ui = gameplay.AddComponent<UIGameplay>();
-        Set(Set(ui, "bg", panel), "titleGameOver", Label("GameOver", "GAME OVER", panel.transform).gameObject);
+        Set(Set(ui, "bg", panel), "titleGameOver", title.gameObject);
         Set(ui, "titlePaused", Label("Paused", "PAUSED", panel.transform).gameObject);
         Set(Set(ui, "butMenu", Button("Menu", actions.gotoMenu, panel.transform)), "butRetry", Button("Retry", actions.restartGame, panel.transform));
         Set(Set(ui, "butResume", Button("Resume", actions.resumeGame, panel.transform)), "textScore", finalScore.gameObject);
