@@ -23,9 +23,22 @@ public class Player
         return Screen();
     }
 
+    const string Usage = "Commands: click NAME, key NAME, hold NAME SECONDS, tilt X, wait SECONDS.";
+
     public string Run(string line)
     {
-        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        try
+        {
+            return Do(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+        }
+        catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+        {
+            return Usage;
+        }
+    }
+
+    static string Do(string[] words)
+    {
         switch (words[0])
         {
             case "click":
@@ -48,7 +61,7 @@ public class Player
                 Frames(Count(words[1]));
                 break;
             default:
-                return "Commands: click NAME, key NAME, hold NAME SECONDS, tilt X, wait SECONDS.";
+                return Usage;
         }
         return Screen();
     }
