@@ -27,7 +27,6 @@ namespace UnityEngine
     {
         public Color color = Color.white;
         public float range = 10;
-        public float intensity = 1;
     }
 
     public class AudioClip : Object

@@ -34,7 +34,7 @@ namespace UnityEngine
     {
         public Vector3 velocity, angularVelocity;
         public float mass = 1;
-        public bool useGravity = true, isKinematic;
+        public bool useGravity = true;
         public RigidbodyConstraints constraints;
 
         public Vector3 position { get => transform.position; set => transform.position = value; }
@@ -49,7 +49,6 @@ namespace UnityEngine
 
         internal void Step(float dt)
         {
-            if (isKinematic) return;
             if (useGravity) velocity += Physics.gravity * dt;
             velocity = Free(velocity, 2);
             angularVelocity = Free(angularVelocity, 16);
@@ -99,7 +98,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public ContactPoint[] contacts;
-        public GameObject gameObject => collider.gameObject;
     }
 
     public struct RaycastHit
