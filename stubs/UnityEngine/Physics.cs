@@ -116,16 +116,14 @@ namespace UnityEngine
 
         public static void IgnoreCollision(Collider a, Collider b) => ignored.Add(Key(a, b));
 
-        static Collider[] Colliders() => Engine.Live().Where(g => g.activeInHierarchy)
-            .SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToArray();
+        static Collider[] Colliders() => Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToArray();
 
         static bool Overlap(Bounds a, Bounds b) =>
             a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y && a.min.z < b.max.z && b.min.z < a.max.z;
 
         internal static void Step(float dt)
         {
-            foreach (Rigidbody r in Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToArray())
-                r.Step(dt);
+            foreach (Rigidbody r in Object.FindObjectsOfType<Rigidbody>()) r.Step(dt);
 
             Collider[] all = Colliders();
             var bodies = all.Select(c => c.attachedRigidbody).ToArray();
