@@ -71,6 +71,7 @@ public class Ads : MonoBehaviour {
     }
     public void OnDestroy() {
         interstitial.Destroy();
+        banner.Destroy();
     }
 
 }

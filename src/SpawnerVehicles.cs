@@ -26,7 +26,7 @@ public class SpawnerVehicles : MonoBehaviour
         spawnPatterns[1] = new bool[]{false, true, false};
         spawnPatterns[2] = new bool[]{false, false, true};
         spawnPatterns[3] = new bool[]{true, true, false};
-        spawnPatterns[4] = new bool[]{false, false, true};
+        spawnPatterns[4] = new bool[]{false, true, true};
         spawnPatterns[5] = new bool[]{true, false, true};
         strafeAdder = new StrafeAdder(); 
         coinRadius = coinPrefab.GetComponent<MeshRenderer>().bounds.extents.y*4;

@@ -32,6 +32,10 @@ namespace GoogleMobileAds.Api
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
         }
+
+        public void Destroy()
+        {
+        }
     }
 
     public class InterstitialAd
