@@ -106,9 +106,10 @@ public class Player
         string sides = (flash.collisionLeft.color.a > 0 ? " flash left" : "") + (flash.collisionRight.color.a > 0 ? " flash right" : "");
         var s = new StringBuilder($"Car: speed {Control.speed:0} {multiplier} x {p.x:0.00} y {p.y:0.00} z {p.z:0.0} headlights {lights} ambient {RenderSettings.ambientIntensity:0.0}{sides}\nAhead:");
         string[] lanes = { "left", "middle", "right" };
+        Collider[] colliders = Object.FindObjectsOfType<Collider>();
         for (int i = 0; i < 3; i++)
         {
-            Collider next = Object.FindObjectsOfType<Collider>()
+            Collider next = colliders
                 .Where(c => c.gameObject != Global.player && Math.Abs(c.transform.position.x - SpawnerVehicles.spawnX[i]) < 1.5f)
                 .Where(c => c.transform.position.z > p.z && c.transform.position.z < p.z + 200)
                 .OrderBy(c => c.transform.position.z).FirstOrDefault();
