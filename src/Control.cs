@@ -21,8 +21,8 @@ public class Control : MonoBehaviour
         strafe = 18;
         speed = 0;
 
-        allowedXMin = -6.05f;
-        allowedXMax = 6.05f;
+        allowedXMin = Constants.ALLOWED_X_MIN;
+        allowedXMax = Constants.ALLOWED_X_MAX;
         rb = GetComponent<Rigidbody>();
 
         Debug.Log("Control::Awake()... initializingNitros");
@@ -77,7 +77,7 @@ public class Control : MonoBehaviour
             move.x = Mathf.Min(move.x, 0);
         }
         rb.velocity = new Vector3(move.x * strafe * speedFactorScore, 0, speed * speedFactorScore);
-        Global.consumeFuel((35 + (speed-35)*0.5f) * 0.04f * Time.deltaTime);
+        Global.consumeFuel((Constants.SPEED_LOW + (speed-Constants.SPEED_LOW)*0.5f) * Constants.FUEL_PER_SPEED * Time.deltaTime);
     }
 
     void updateSpeed(bool touched) {        
@@ -86,16 +86,16 @@ public class Control : MonoBehaviour
             operateNitros(touched);
         }        
         if (touched) {
-            speed = Mathf.Min(70f, speed + 0.2f);            
+            speed = Mathf.Min(Constants.SPEED_HIGH, speed + Constants.SPEED_ACCELERATION);            
         }
         else {
-            speed = Mathf.Max(35f, speed - 0.8f);
+            speed = Mathf.Max(Constants.SPEED_LOW, speed - Constants.SPEED_RETARDATION);
         }
         this.touched = touched;
     }
 
     void updateScoreFactor() {
-        speedFactorScore = 1+Mathf.Min(Global.score * 0.001f, 1f);
+        speedFactorScore = 1+Mathf.Min(Global.score * Constants.SPEED_FACTOR_SCORE, Constants.SPEED_FACTOR_MAX);
     }
 
     void operateNitros(bool activate) {

@@ -41,9 +41,9 @@ public class Global : MonoBehaviour {
 
 	public static void reset() {
 		score = 0;
-		health = 100;
+		health = Constants.MAX_HEALTH;
 		gamestate = Constants.STATE_RUNNING;
-		fuel = 100;
+		fuel = Constants.MAX_FUEL;
 		coins = 0;
 		bonusCoins = 0;
 		highscoreAchieved = false;

@@ -6,11 +6,11 @@ public class LightingMode : MonoBehaviour
     void Start()
     {
         switch (Global.lightingMode) {
-            case 2:
+            case Constants.LIGHTING_NIGHT:
             startNightMode();
             break;
 
-            case 1:            
+            case Constants.LIGHTING_MORNING:            
             startMorningMode();
             break;
 

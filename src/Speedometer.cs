@@ -18,7 +18,7 @@ public class Speedometer : MonoBehaviour
     {
         // This is -160 / 70, about -2.29 degrees per unit of speed, so a speed of 35 turns the pin
         // from 80 to 0 degrees.
-        rotationPerSpeed = (maxAngle - minAngle) / 70.0f; // speed min = 0, speed max = 70
+        rotationPerSpeed = (maxAngle - minAngle) / Constants.SPEED_HIGH; // speed min = 0, speed max = 70
         
         if ( pin == null )
         {

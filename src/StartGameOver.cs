@@ -10,7 +10,7 @@ public class StartGameOver : MonoBehaviour
     {
            
         rb = GetComponent<Rigidbody>();   
-        Global.gamestate = 2;
+        Global.gamestate = Constants.STATE_GAMEOVER;
         Invoke("openGameOverUI", 2f);
         act();
         Global.totalCoins += Global.bonusCoins;

@@ -14,7 +14,7 @@ public class Vehicle : MonoBehaviour
         Global.bonusCoinPercent = purInfo.coinBonus;
         wheelRotation = 2160f;
         rb = GetComponent<Rigidbody>();       
-        if (Global.lightingMode != 2) {
+        if (Global.lightingMode != Constants.LIGHTING_NIGHT) {
             Light[] lights = GetComponentsInChildren<Light>();
             foreach (Light l in lights)
                 l.gameObject.SetActive(false);
@@ -33,7 +33,7 @@ public class Vehicle : MonoBehaviour
     }
 
     void OnCollisionEnter(Collision col) {
-        if (Global.gamestate != 1)
+        if (Global.gamestate != Constants.STATE_RUNNING)
             return;
         if (col.collider.CompareTag("vehicle"))
             collidedWithVehicle(col);
@@ -59,18 +59,18 @@ public class Vehicle : MonoBehaviour
            
             if (bMe.min.x + diff > bCol.max.x) {
                 float moveDistance = bCol.max.x - bMe.min.x + 0.02f;                
-                if (rb.position.x + moveDistance < 6.05f) {                    
+                if (rb.position.x + moveDistance < Constants.ALLOWED_X_MAX) {                    
                     rb.MovePosition(new Vector3(rb.position.x + moveDistance, rb.position.y, rb.position.z));
-                    mildCollision(-1);
+                    mildCollision(Constants.SIDE_LEFT);
                     return;
                 }
                 
             }
             else if (bMe.max.x - diff < bCol.min.x) {
                 float moveDistance = bCol.min.x - bMe.max.x - 0.02f;                
-                if (rb.position.x + moveDistance > -6.05f) {                    
+                if (rb.position.x + moveDistance > Constants.ALLOWED_X_MIN) {                    
                     rb.MovePosition(new Vector3(rb.position.x + moveDistance, rb.position.y, rb.position.z));
-                    mildCollision(1);
+                    mildCollision(Constants.SIDE_RIGHT);
                     return;
                 }
             }
@@ -78,7 +78,7 @@ public class Vehicle : MonoBehaviour
             fatalCollision(col);
         }
         else {
-            mildCollision((bCol.center.x - bMe.center.x > 0.0f) ? 1 : (bCol.center.x - bMe.center.x < 0.0f) ? -1 : 0);
+            mildCollision((bCol.center.x - bMe.center.x > 0.0f) ? Constants.SIDE_RIGHT : (bCol.center.x - bMe.center.x < 0.0f) ? Constants.SIDE_LEFT : Constants.SIDE_BOTH);
         }
 
     }
@@ -89,7 +89,7 @@ public class Vehicle : MonoBehaviour
         Control.speed = 0;
         rb.velocity = Vector3.zero; 
         gameObject.AddComponent<CrashedFront>();
-        Global.reduceHealth(100);
+        Global.reduceHealth(Constants.MAX_HEALTH);
         Global.cameraShake(0.5f);
         CollisionIndicator.instance.setCollisionLevel(1f, 0);
         Functions.setSlowMotion(0.2f, 0.3f, 0.5f);
@@ -97,7 +97,7 @@ public class Vehicle : MonoBehaviour
     }
 
     void mildCollision(int side) {
-        reduceHealth = 1080;
+        reduceHealth = Constants.HEALTH_SIDE_COLLISION;
         CollisionIndicator.instance.setCollisionLevel(0.5f, side);
         SoundManager.instance.playCarDash(0.4f);
     }
