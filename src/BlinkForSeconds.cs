@@ -20,7 +20,7 @@ public class BlinkForSeconds : MonoBehaviour
     }
 
     void blink() {
-        bool timeIsUp = (Time.time > startTime + seconds) ? true : false;
+        bool timeIsUp = Time.time > startTime + seconds;
         if (text != null) {
             float alpha = text.color.a;
             text.color = new Color(text.color.r, text.color.g, text.color.b,

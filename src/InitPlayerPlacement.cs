@@ -5,6 +5,6 @@ public class InitPlayerPlacement : MonoBehaviour
     public GameObject[] playerPrefabs;
     void Awake()
     {
-        GameObject player = Instantiate(playerPrefabs[Global.playerPrefabId], Vector3.zero, Quaternion.AngleAxis(180, Vector3.up));
+        Instantiate(playerPrefabs[Global.playerPrefabId], Vector3.zero, Quaternion.AngleAxis(180, Vector3.up));
     }    
 }

@@ -12,7 +12,7 @@ public class PurLighting : MonoBehaviour {
     void Awake() {
         purchased = new bool[modebuttons.Length];
         for(int i = 0; i < purchased.Length; i++) {
-            purchased[i] = ((Global.lightingPurchaseStatus & (1<<i)) > 0) ? true : false;
+            purchased[i] = (Global.lightingPurchaseStatus & (1<<i)) > 0;
         }
         reset();
         updateTotalCoins();

@@ -45,7 +45,7 @@ public class PurManager : MonoBehaviour
 
         for ( int i = 0; i < purchaseInfo.Length; i ++ )
         {
-            cars[i] = Instantiate(purchaseInfo[i].vehicle, new Vector3(1000,0,0), Quaternion.identity) as GameObject;
+            cars[i] = Instantiate(purchaseInfo[i].vehicle, new Vector3(1000,0,0), Quaternion.identity);
             purchaseInfo[i].purchased = getVehiclePurchaseStatus(i);
         }
     }

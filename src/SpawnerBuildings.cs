@@ -81,8 +81,7 @@ public class SpawnerBuildings : MonoBehaviour {
 	}
 
 	GameObject getBuildingRandom() {
-		GameObject building = Instantiate(buildings[Random.Range(0, buildings.Length)]) as GameObject;
-		return building;
+		return Instantiate(buildings[Random.Range(0, buildings.Length)]);
 
 	}
 

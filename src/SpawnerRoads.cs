@@ -34,7 +34,7 @@ public class SpawnerRoads : MonoBehaviour {
 	}
 
 	void spawnRoad() {
-		GameObject road = Instantiate(roadPrefab, nextRoadPosition, roadRotation) as GameObject;
+		GameObject road = Instantiate(roadPrefab, nextRoadPosition, roadRotation);
 		nextRoadPosition.z = road.GetComponent<MeshRenderer>().bounds.max.z;
 	}
 }

@@ -93,7 +93,7 @@ public class SpawnerVehicles : MonoBehaviour
     }
 
     void spawnCoinAtPosition(Vector3 pos) {
-        GameObject coin = Instantiate(coinPrefab, pos, Quaternion.identity);
+        Instantiate(coinPrefab, pos, Quaternion.identity);
         coinsToSpawn--;
     }
 
@@ -106,7 +106,7 @@ public class SpawnerVehicles : MonoBehaviour
     void spawnFuel() {
         float offset = lastSpawnedVehicle.transform.position.z + Random.Range(40f, 50f);
         Vector3 position = new Vector3(spawnX[Random.Range(0,3)], 2, offset);
-        GameObject instance = Instantiate(fuelCanPrefab, position, Quaternion.AngleAxis(-89.7f, Vector3.right));
+        Instantiate(fuelCanPrefab, position, Quaternion.AngleAxis(-89.7f, Vector3.right));
     }
 
     void updateSpawnZ() {
