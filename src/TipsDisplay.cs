@@ -40,17 +40,17 @@ public class TipsDisplay : MonoBehaviour
     {
         // Redraws up to ten times to avoid repeating the current tip; with a single tip it gives
         // up and shows that tip again.
-        int prev = 0, counter = 0;
+        int next = 0, counter = 0;
 
         do
         {
             counter ++;
             // The upper bound is exclusive, so results run from 0 to tips.Length - 1.
-            prev = Random.Range(0, tips.Length);
+            next = Random.Range(0, tips.Length);
 
-        } while ( prev == index && counter < 10 );
+        } while ( next == index && counter < 10 );
 
-        index = prev;
+        index = next;
     }
     private void repeatIndex()
     {
