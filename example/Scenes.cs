@@ -137,8 +137,7 @@ public static class Scenes
         score.scoreMultiplierText = Obj("Multiplier", null, typeof(Image)).AddComponent<ScoreMultiplierText>();
         score.scoreMultiplierText.sprites = Sprites("x1", "x2", "x3", "x4", "x5");
         Label("CoinsAndBonus", "0", Obj("CoinsLabel", null, typeof(CoinsLabel)).transform);
-        Obj("Speedometer", null, typeof(Speedometer));
-        Obj("pin", GameObject.Find("Speedometer").transform, typeof(RectTransform));
+        Obj("pin", Obj("Speedometer", null, typeof(Speedometer)).transform, typeof(RectTransform));
         Obj("FrameRate", null, typeof(Text), typeof(FrameRate));
         CollisionIndicator indicator = Obj("CollisionIndicator").AddComponent<CollisionIndicator>();
         indicator.collisionLeft = Obj("CollisionLeft").AddComponent<Image>();
@@ -157,19 +156,20 @@ public static class Scenes
         ButtonActions actions = gameplay.AddComponent<ButtonActions>();
         GameObject panel = Obj("Panel", gameplay.transform);
         panel.tag = "Popup";
-        Set(Obj("Tips", panel.transform).AddComponent<TipsDisplay>(), "tips", new[]
+        TipsDisplay tips = Set(Obj("Tips", panel.transform).AddComponent<TipsDisplay>(), "tips", new[]
         {
             "Hold the screen to use nitro.", "Faster driving scores more.", "Pick up fuel cans before the tank runs dry.", "Scraping a car costs health."
         });
-        Label("Tip", "", GameObject.Find("Tips").transform);
+        Label("Tip", "", tips.transform);
         UIGameOver over = panel.AddComponent<UIGameOver>();
         Text finalScore = Label("FinalScore", "", panel.transform), finalHighscore = Label("FinalHighscore", "", panel.transform);
         Set(Set(over, "scoreText", finalScore), "highscoreText", finalHighscore);
         // What only the game-over layout shows hangs under its title.
         Transform title = Label("GameOver", "GAME OVER", panel.transform).transform;
         Set(Set(over, "coinsText", Label("TotalCoins", "", title)), "goReason", Label("Reason", "", title));
-        Set(over, "imageHighscore", Obj("HighscoreBadge", title, typeof(Image)));
-        GameObject.Find("HighscoreBadge").tag = "Popup";
+        GameObject badge = Obj("HighscoreBadge", title, typeof(Image));
+        badge.tag = "Popup";
+        Set(over, "imageHighscore", badge);
         UIGameplay ui = gameplay.AddComponent<UIGameplay>();
         Set(Set(ui, "bg", panel), "titleGameOver", title.gameObject);
         Set(ui, "titlePaused", Label("Paused", "PAUSED", panel.transform).gameObject);
